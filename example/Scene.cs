@@ -30,8 +30,8 @@ public static class Scene {
 		levelController.scroll = Make ("Scroll", levels, true);
 		levelController.content = Make ("Content", Make ("Viewport", levelController.scroll, true), true);
 		levelController.dissableTouch = Make ("DissableTouch", levels, false);
-		levelController.cakes = Sprites ("Cake", 15);
-		levelController.frostings = Sprites ("Frosting", 10);
+		levelController.cakes = Sprites (15);
+		levelController.frostings = Sprites (10);
 		levelController.levelRow = LevelRowPrefab ();
 
 		baseController.levels = levels;
@@ -79,11 +79,10 @@ public static class Scene {
 	}
 
 	// Blank placeholders: there is no art here.
-	static Sprite[] Sprites (string name, int count) {
+	static Sprite[] Sprites (int count) {
 		Sprite[] sprites = new Sprite[count];
 		for (int i = 0; i < count; i++) {
 			sprites [i] = new Sprite ();
-			sprites [i].name = name + (i + 1);
 		}
 		return sprites;
 	}
