@@ -30,9 +30,9 @@ public class GettingReward : MonoBehaviour {
 		iTween.ScaleTo(back, iTween.Hash("scale", oldScale, "time", .25f, "easetype", iTween.EaseType.easeOutBack));
 
 
-		// The only tween with oncompletetarget, so its end calls OnMoveComplete here, which
+		// The only tween with oncomplete, so its end calls OnMoveComplete here, which
 		// updates coins and removes the popup.
-		iTween.ScaleTo(back, iTween.Hash("x", 0, "y", 0, "delay", (2.2f), "time", .25f, "oncompletetarget", gameObject, "easetype", iTween.EaseType.easeInBack));
+		iTween.ScaleTo(back, iTween.Hash("x", 0, "y", 0, "delay", (2.2f), "time", .25f, "oncomplete", "OnMoveComplete", "oncompletetarget", gameObject, "easetype", iTween.EaseType.easeInBack));
 
 		iTween.ScaleTo(word, iTween.Hash("x", 0f, "y", 0f, "time", .25f, "delay",  (2.1f), "easetype", iTween.EaseType.easeInBack));
 	}
