@@ -247,8 +247,8 @@ public class LevelController : MonoBehaviour {
 			yield return new WaitForSeconds (.2f);
 			scroll.transform.localScale = scrollScale;
 			yield return new WaitForSeconds (.2f);
-			dissableTouch.SetActive(false);
 		}
+		dissableTouch.SetActive(false);
 	}
 
 	public void animateChilds () {

@@ -113,6 +113,15 @@ public class ScreenTests {
 		}
 		Assert.Equal (1f, levels.headLevel.transform.localScale.x, 3);
 		Assert.Equal (1f, levels.scroll.transform.localScale.x, 3);
+
+		// After the last chapter there is none to turn into, but input is freed all the same.
+		levels = Levels (shownBefore ? Show (402) : Load (402));
+		levels.gameObject.SetActive (false);
+		GameUtil.SetLevelUp ();
+		levels.ChapterUp ();
+		levels.gameObject.SetActive (true);
+		Engine.Run (4);
+		Assert.False (levels.dissableTouch.activeSelf);
 	}
 
 	[Fact]
