@@ -172,8 +172,8 @@ public class GameUtil  {
 	}
 
 	/// <summary>
-	/// Must match ChapterName exactly, because LevelController turns the shown label back into a
-	/// number with it. An unknown name maps to 1.
+	/// Must match ChapterName exactly, so a shown name maps back to its number. An unknown name
+	/// maps to 1.
 	/// </summary>
 	private static int ChapterNameToNumber ( string s ) {
 		switch (s) {

@@ -195,9 +195,8 @@ public class LevelController : MonoBehaviour {
 
 	public void MoveFromLevelsToGame (int level) {
 		int levelIn;
-		// The label text is turned back into a chapter number, so it must hold a name that
-		// ChapterNameToNumber knows.
-		levelIn = GameUtil.CalculateRealLevelInChapter (level, GameUtil.GetChapterNameToNumber(chapterNameLabel.text));
+		// The shown chapter's number: chapters past 23 share chapter 1's name.
+		levelIn = GameUtil.CalculateRealLevelInChapter (level, chapterNumber);
 		BaseController.instance.MoveFromLevelsToGame (levelIn, chapterNameLabel.text);
 	}
 

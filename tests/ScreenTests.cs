@@ -131,6 +131,11 @@ public class ScreenTests {
 		Assert.False (game.levels.activeSelf);
 		Assert.True (game.game.activeSelf);
 		Assert.Equal ("Pastel de chocolate blanco 17", game.levelLabel.text);
+
+		// Chapter 24 has no name of its own, yet its row 1 is level 205.
+		game = Show (205);
+		Row (Levels (game), 1).MoveFromLevelsToGame ();
+		Assert.Equal ("Pastel de chocolate 205", game.levelLabel.text);
 	}
 
 	[Fact]
