@@ -23,7 +23,7 @@ public class iTween {
 	/// <summary>
 	/// Starts after the delay from the scale the object has then and reaches the target after
 	/// "time". At its end it calls the method named by "oncomplete" on the oncompletetarget's
-	/// components, or on the target's when none is given.
+	/// components.
 	/// </summary>
 	static IEnumerator Scale (GameObject target, Hashtable args) {
 		yield return new WaitForSeconds (Convert.ToSingle (args ["delay"]));
@@ -43,8 +43,7 @@ public class iTween {
 			k = Math.Min (1, (Engine.time - begin) / time);
 			target.transform.localScale = new Vector3 (from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
 		}
-		if (args ["oncomplete"] is string method) {
-			GameObject done = args ["oncompletetarget"] as GameObject ?? target;
+		if (args ["oncomplete"] is string method && args ["oncompletetarget"] is GameObject done) {
 			foreach (Component c in done.components.ToArray ()) {
 				c.Call (method);
 			}
