@@ -80,7 +80,7 @@ public class LevelController : MonoBehaviour {
 		Debug.Log ("currentChapterNumber"+currentChapterNumber+" chapter "+chapter);
 		Debug.Log ("started "+started);
 		// Rebuilds only when the chapter really changes, after Start has run.
-		if (chapter != currentChapterNumber && started == 1 && chapter != currentChapterNumber) {
+		if (chapter != currentChapterNumber && started == 1) {
 			chapterNumber = chapter;
 			CleanScreen ();
 			ReloadWithChapter (chapter);
@@ -200,7 +200,7 @@ public class LevelController : MonoBehaviour {
 		BaseController.instance.MoveFromLevelsToGame (levelIn, chapterNameLabel.text);
 	}
 
-	public void ChapterUp () {;
+	public void ChapterUp () {
 		isUp = 1;
 	}
 		
