@@ -140,12 +140,13 @@ public class LevelController : MonoBehaviour {
 	}
 
 	public void openLevelsAll () {
-		for (int i = 0; i < lockedLevels.Count; i--, i++) {
+		for (int i = 0; i < lockedLevels.Count; i++) {
 			GameObject lvl = lockedLevels [i];
 			int tmpL = lvl.GetComponent<LevelRow> ().GetNumber ();
 			Debug.Log ("cN "+tmpL);
 			lvl.GetComponent<LevelRow> ().UpdateScreenAgain ();
 			lockedLevels.Remove (lvl);
+			i--;
 		}
 		int levelsIn = GameUtil.LevelsInChapter(chapterNumber);
 		badgeLevel.text = (currentLevelInChapter-1) + "/" + levelsIn;
