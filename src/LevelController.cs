@@ -48,14 +48,13 @@ public class LevelController : MonoBehaviour {
 			string chapterNameIs = GameUtil.GetChapterName (chapterNumber);
 			int cakeNum = GameUtil.GetChapterCakeColor(chapterNameIs);
 			int chapterFrosting = GameUtil.GetChapterFrostingColor(chapterNameIs);
-			int levels = GameUtil.LevelsInChapter (chapterNumber);
 			//creating all necassarries level from the actual level and above
 			AddLevel (1, cakeNum);
 			//creating a locked level system
 			lockedLevels.Clear ();
 			// Levels up to the current one are open. Later ones are locked and tracked so
 			// openLevels can unlock them later.
-			for (int i = 2; i<=levels; i++) {
+			for (int i = 2; i<=levelsIn; i++) {
 				if (currentLevelInChapter>=i) {
 					AddLevel (i, cakeNum);
 				} else {
@@ -113,9 +112,8 @@ public class LevelController : MonoBehaviour {
 			string chapterNameIs = GameUtil.GetChapterName (chapterNumber);
 			int cakeNum = GameUtil.GetChapterCakeColor(chapterNameIs);
 			int chapterFrosting = GameUtil.GetChapterFrostingColor(chapterNameIs);
-			int levels = GameUtil.LevelsInChapter (chapterNumber);
 			AddLevel (1, cakeNum);
-			for (int i = 2; i<=levels; i++) {
+			for (int i = 2; i<=levelsIn; i++) {
 				AddLevel (i, cakeNum);
 			}
 			UpdateFinishedChapterSettings (chapterNameIs, chapterFrosting, levelsIn);
@@ -195,10 +193,9 @@ public class LevelController : MonoBehaviour {
 	}
 
 	public void MoveFromLevelsToGame (int level) {
-		int levelIn;
 		// The shown chapter's number: chapters past 23 share chapter 1's name.
-		levelIn = GameUtil.CalculateRealLevelInChapter (level, chapterNumber);
-		BaseController.instance.MoveFromLevelsToGame (levelIn, chapterNameLabel.text);
+		int realLevel = GameUtil.CalculateRealLevelInChapter (level, chapterNumber);
+		BaseController.instance.MoveFromLevelsToGame (realLevel, chapterNameLabel.text);
 	}
 
 	public void ChapterUp () {
