@@ -8,10 +8,10 @@ using System;
 public class GameUtil  {
 
 	static string level = "level";
-	static int startC = 400;
+	static int startCoins = 400;
 	const string wordsCompleted = "wordsComp";
 	const string hintsCompleted = "hintComp";
-	static int chapterC = 25;
+	static int chapterCoins = 25;
 		
 
 	/// <summary>
@@ -366,10 +366,10 @@ public class GameUtil  {
 	}
 
 	/// <summary>
-	/// The chapter argument is ignored. Every finished chapter adds the same chapterC coins.
+	/// The chapter argument is ignored. Every finished chapter adds the same chapterCoins.
 	/// </summary>
 	public static void ChapterEnded (int chapter) {
-		SetCoins(chapterC);
+		SetCoins(chapterCoins);
 	}
 
 
@@ -382,16 +382,16 @@ public class GameUtil  {
 	}
 
 	/// <summary>
-	/// The first read creates the "coins" key with startC. Until then SetCoins and SetCoinsDec do
-	/// nothing, so a read must come first.
+	/// The first read creates the "coins" key with startCoins. Until then SetCoins and SetCoinsDec
+	/// do nothing, so a read must come first.
 	/// </summary>
 	private static int GetCoinsNum () {
 		if (PlayerPrefs.HasKey ("coins")) {
 			return PlayerPrefs.GetInt ("coins");
 		} else {
-			PlayerPrefs.SetInt ("coins", startC);
+			PlayerPrefs.SetInt ("coins", startCoins);
 		}
-		return startC;
+		return startCoins;
 	}
 
 	private static void SetCoins (int num) {
